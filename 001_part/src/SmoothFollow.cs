@@ -27,6 +27,14 @@ public class SmoothFollow : MonoBehaviour
 	}
 
 	/// <summary>
+	/// TruckGamePlay.InitCameraSel sends the chosen vehicle here.
+	/// </summary>
+	public virtual void SelectedCamera(Transform selected)
+	{
+		target = selected;
+	}
+
+	/// <summary>
 	/// LateUpdate runs after the target has moved this frame, which avoids lag jitter.
 	/// </summary>
 	public virtual void LateUpdate()

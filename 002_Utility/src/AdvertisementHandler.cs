@@ -55,13 +55,13 @@ public class AdvertisementEvent
 		if (!(SkipCount==0))
 		{
 			string s =  DefinedName.ToString ()+"SkipCount";
-			int skipcount = PlayerPrefs.GetInt ("SkipCountStr");
+			int skipcount = PlayerPrefs.GetInt (s);
 			skipcount++;
 			if (skipcount>SkipCount) {
 				skipcount = 0;
 				Debug.Log ("Have To Skip Ad "+(SkipCount-skipcount)+" Times");
 			}
-			PlayerPrefs.SetInt ("SkipCountStr",skipcount);
+			PlayerPrefs.SetInt (s,skipcount);
 			if (skipcount!=0) {
 				return AdvertisementType.NONE;	
 			}
@@ -122,6 +122,7 @@ public class AdvertisementHandler
 			} catch (Exception e2) {
 				Debug.LogError ("No File Found At Assets As Well... Trying To Save Hard Coded XML To Storage");
 				ReplaceLocalXMLFileWithFileData (GetFileXMLData ());
+				XmlHandler.LoadXml (GetFileXMLData ());
 			}
 		}
 		Debug.Log ("Offline File With Data is :( Still Working");

@@ -35,6 +35,9 @@ public class DoorOpenPickUp : MonoBehaviour {
 
     void Start()
     {
+        myTransform = transform;
+        Joint = GetComponent<HingeJoint>();
+        invertValue = isClockwise ? 1f : -1f;
     }
 
     /// <summary>
