@@ -45,7 +45,7 @@ namespace UnityEngine
 
 		static void Unload()
 		{
-			foreach (GameObject g in objects) Kill(g);
+			foreach (GameObject g in objects.ToArray()) Kill(g);
 			objects.Clear();
 			invokes.Clear();
 			routines.Clear();
@@ -91,20 +91,20 @@ namespace UnityEngine
 			foreach (MonoBehaviour m in Scripts().Where(m => !m.started))
 			{
 				m.started = true;
-				Call(m, "Start", false, null);
+				Call(m, "Start", null);
 			}
-			foreach (MonoBehaviour m in Scripts()) Call(m, "FixedUpdate", false, null);
-			foreach (MonoBehaviour m in Scripts()) Call(m, "Update", false, null);
+			foreach (MonoBehaviour m in Scripts()) Call(m, "FixedUpdate", null);
+			foreach (MonoBehaviour m in Scripts()) Call(m, "Update", null);
 			foreach (Invocation i in invokes.Where(i => i.due <= clock + 1e-6).OrderBy(i => i.due).ToArray())
 			{
 				if (!invokes.Contains(i)) continue;
 				if (i.rate < 0) invokes.Remove(i);
 				else i.due += i.rate;
-				if (i.target) Call(i.target, i.method, false, null);
+				if (i.target) Call(i.target, i.method, null);
 			}
 			foreach (Routine r in routines.ToArray())
 				if (r.frame < frame && r.wakeAt <= clock + 1e-6 && (r.www == null || r.www.isDone)) Step(r);
-			foreach (MonoBehaviour m in Scripts()) Call(m, "LateUpdate", false, null);
+			foreach (MonoBehaviour m in Scripts()) Call(m, "LateUpdate", null);
 			keysDown.Clear();
 			foreach (Object o in destroyQueue.ToArray())
 			{
@@ -154,25 +154,28 @@ namespace UnityEngine
 				if (g.activeInHierarchy && !m.awoken)
 				{
 					m.awoken = true;
-					Call(m, "Awake", false, null);
+					Call(m, "Awake", null);
 				}
 				if (live != m.onEnabled)
 				{
 					m.onEnabled = live;
-					Call(m, live ? "OnEnable" : "OnDisable", false, null);
+					Call(m, live ? "OnEnable" : "OnDisable", null);
 				}
 			}
 			foreach (Transform child in g.transform) Refresh(child.gameObject);
 		}
 
 		/// <summary>Calls a script's method by name, public or private, with the value where it takes one.</summary>
-		internal static bool Call(MonoBehaviour m, string name, bool hasValue, object value)
+		internal static bool Call(MonoBehaviour m, string name, object value)
 		{
 			MethodInfo method = Method(m.GetType(), name);
 			if (method == null) return false;
 			try
 			{
-				method.Invoke(m, method.GetParameters().Length == 0 ? null : new[] { value });
+				ParameterInfo[] parameters = method.GetParameters();
+				if (parameters.Length == 1 && value is IConvertible && parameters[0].ParameterType.IsPrimitive)
+					value = Convert.ChangeType(value, parameters[0].ParameterType);
+				method.Invoke(m, parameters.Length == 0 ? null : new[] { value });
 			}
 			catch (TargetInvocationException e)
 			{

@@ -120,16 +120,16 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public void SendMessage(string methodName) { Send(methodName, false, null); }
+		public void SendMessage(string methodName) { Send(methodName, null); }
 
-		public void SendMessage(string methodName, object value) { Send(methodName, true, value); }
+		public void SendMessage(string methodName, object value) { Send(methodName, value); }
 
-		void Send(string methodName, bool hasValue, object value)
+		void Send(string methodName, object value)
 		{
 			if (!activeInHierarchy) return;
 			bool received = false;
 			foreach (MonoBehaviour script in components.OfType<MonoBehaviour>().ToArray())
-				received |= Host.Call(script, methodName, hasValue, value);
+				received |= Host.Call(script, methodName, value);
 			if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver! (" + name + ")");
 		}
 
