@@ -251,7 +251,7 @@ public static class Scenes
 		}
 		game.RickShaws = new[] { Vehicle("Vehicle0"), Vehicle("Vehicle1") };
 		foreach (string screen in new[] { "GameComplete", "GameOver", "Paused", "Busted", "OutOfFuel", "TimesUp", "GotNewLimo" })
-			O(screen);
+			O(screen, active: false);
 		game.GameCompleteController = GameObject.Find("GameComplete");
 		game.GameOverController = GameObject.Find("GameOver");
 		game.PausedController = GameObject.Find("Paused");
@@ -319,7 +319,7 @@ public static class Scenes
 		O("Body", vehicle);
 		O("Cabin", vehicle);
 		GameObject lights = O("Lights", vehicle);
-		for (int i = 0; i < 4; i++) O(i == 3 ? "Siren" : "Light" + i, lights);
+		for (int i = 0; i < 4; i++) O(i == 3 ? "Siren" : "Light" + i, lights, active: i < 3);
 		O("Horn", vehicle);
 		return vehicle;
 	}
