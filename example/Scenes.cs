@@ -250,15 +250,13 @@ public static class Scenes
 			game.FreePositions[i] = O("FreePosition" + i, 10 * i, 0, -50);
 		}
 		game.RickShaws = new[] { Vehicle("Vehicle0"), Vehicle("Vehicle1") };
-		foreach (string screen in new[] { "GameComplete", "GameOver", "Paused", "Busted", "OutOfFuel", "TimesUp", "GotNewLimo" })
-			O(screen, active: false);
-		game.GameCompleteController = GameObject.Find("GameComplete");
-		game.GameOverController = GameObject.Find("GameOver");
-		game.PausedController = GameObject.Find("Paused");
-		game.BustedController = GameObject.Find("Busted");
-		game.OutOfFuelController = GameObject.Find("OutOfFuel");
-		game.TimesUpController = GameObject.Find("TimesUp");
-		game.GotNewLimoScreen = GameObject.Find("GotNewLimo");
+		game.GameCompleteController = O("GameComplete", active: false);
+		game.GameOverController = O("GameOver", active: false);
+		game.PausedController = O("Paused", active: false);
+		game.BustedController = O("Busted", active: false);
+		game.OutOfFuelController = O("OutOfFuel", active: false);
+		game.TimesUpController = O("TimesUp", active: false);
+		game.GotNewLimoScreen = O("GotNewLimo", active: false);
 		game.ObjectiveText = Label("ObjectiveText", "");
 		game.MainObjectiveText = Label("MainObjectiveText", "");
 		game.TargetText = Label("TargetText", "");
