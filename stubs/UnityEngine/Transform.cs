@@ -26,11 +26,9 @@ namespace UnityEngine
 			set { localRotation = parent == null ? value : Quaternion.Inverse(parent.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 
 		public Vector3 up { get { return rotation * Vector3.up; } }
-
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Transform parent { get { return parentTransform; } set { SetParent(value); } }
 
