@@ -113,7 +113,7 @@ namespace UnityEngine
 			}
 			destroyQueue.Clear();
 			invokes.RemoveAll(i => !i.target);
-			routines.RemoveAll(r => !r.owner.isActiveAndEnabled);
+			routines.RemoveAll(r => !r.owner || !r.owner.gameObject.activeInHierarchy);
 			if (pendingScene != null) LoadScene(pendingScene);
 		}
 
