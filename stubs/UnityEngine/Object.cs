@@ -162,15 +162,10 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-
 		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
 
 		public bool CompareTag(string t) { return gameObject.CompareTag(t); }
 
-		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
-
-		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component
