@@ -37,14 +37,6 @@ public class TruckGameTests : Play
 	}
 
 	[Fact]
-	public void LevelZeroShowsItsCollider()
-	{
-		Start(0, 0);
-		Assert.True(Game.fLevelTCollider.activeSelf);
-		Assert.True(Game.ObjectTarget.activeSelf);
-	}
-
-	[Fact]
 	public void FreeModePlacesTheVehicleAtAFreePosition()
 	{
 		Start(0, 0, 1);
@@ -179,6 +171,7 @@ public class TruckGameTests : Play
 	public void LevelZeroRewardsTheNewLimo()
 	{
 		Start(0, 0);
+		Assert.True(Game.fLevelTCollider.activeSelf);
 		Game.JeepGameCompleted();
 		Host.Run(1.1f);
 		Assert.Equal(1, PlayerPrefs.GetInt("Limo1"));

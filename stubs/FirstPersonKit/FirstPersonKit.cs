@@ -74,13 +74,12 @@ public class InputControl : MonoBehaviour
 public static class PlayAudioAtPos
 {
 	/// <summary>Plays the clip (none is allowed) from a new object at the position.</summary>
-	public static AudioSource PlayClipAt(AudioClip clip, Vector3 position, float volume, float minPitch, float maxPitch, float spatialBlend, float maxDistance)
+	public static void PlayClipAt(AudioClip clip, Vector3 position, float volume, float minPitch, float maxPitch, float spatialBlend, float maxDistance)
 	{
 		var go = new GameObject("One shot audio");
 		go.transform.position = position;
 		AudioSource source = go.AddComponent<AudioSource>();
 		source.clip = clip;
 		source.Play();
-		return source;
 	}
 }

@@ -73,8 +73,6 @@ namespace UnityEngine
 			Host.objects.Add(this);
 		}
 
-		public GameObject() : this("New Game Object") { }
-
 		public Transform transform { get { return (Transform)components[0]; } }
 
 		public GameObject gameObject { get { return this; } }
