@@ -3,7 +3,9 @@
 //   load SCENE                   send OBJECT MESSAGE [ARG]      key KEY
 //   trigger OBJECT OTHER [exit|stay]                            wait SECONDS
 using System;
+using System.Diagnostics;
 using System.Globalization;
+using System.Threading;
 using UnityEngine;
 
 public static class Program
@@ -43,7 +45,14 @@ public static class Program
 					Host.Frame(1f / 60f);
 					break;
 				case "wait":
-					Host.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+					// As in Unity's player loop, each frame of 1/60 s takes its 1/60 s of real time.
+					Stopwatch clock = Stopwatch.StartNew();
+					for (int i = 1; i <= Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) * 60); i++)
+					{
+						Host.Frame(1f / 60f);
+						long ahead = i * 1000 / 60 - clock.ElapsedMilliseconds;
+						if (ahead > 0) Thread.Sleep((int)ahead);
+					}
 					break;
 				default:
 					Console.WriteLine("unknown command: " + words[0]);

@@ -235,8 +235,10 @@ public class FirstPersonTests : Play
 		Assert.False(damage.damaged);
 		damage.ApplyDamage(25);
 		Assert.Equal(1.55f, bar.localScale.x);
+		Vector3 deadAt = Find("Shark").transform.position;
+		Frames(60);
 		Assert.True(Find<NavMeshAgent>("Shark").isStopped);
-		Frames(1);
+		Assert.Equal(deadAt, Find("Shark").transform.position);
 		Assert.Null(Find<SharkAttack>("Shark"));
 		Assert.Null(Find<BoxCollider>("Shark"));
 		Assert.True(Find<Animator>("Shark").GetBool("isDead"));

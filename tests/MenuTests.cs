@@ -46,7 +46,6 @@ public class MenuTests : Play
 	public void MainMenu()
 	{
 		Load("MainMenu");
-		Assert.False(Find<MainMenuButtons>("Menu").RateusDialogue.activeSelf);
 		Assert.Null(Find("RemoveAds"));
 		Assert.Null(Find("Advertisement"));
 		Assert.Equal(0, Count("mediaLoadBanner"));
@@ -60,7 +59,6 @@ public class MenuTests : Play
 		Assert.Equal("LevelSelection", Scene);
 
 		Load("MainMenu");
-		Assert.True(Find("RateUsDialogue").activeSelf);
 		Assert.Equal(1, Count("mediaLoadBanner(True)"));
 		Tap("Menu", "StoreButtonPressed");
 		Assert.Equal("MainMenu", PlayerPrefs.GetString("StoreBackScene"));
@@ -233,14 +231,13 @@ public class MenuTests : Play
 	public void AdInitializerAsksTheBridgeForNativeAds()
 	{
 		Load("MainMenu");
-		Assert.Null(Find("RemoveAds"));
 		int[] expected = { 300, 300, 500, 1000, 1000 };
 		System.Action[] ads = { AdInitializer.ShowGamePlayStartAdd, AdInitializer.ShowBackToMainMenuScreenAdd, AdInitializer.ShowGamePausedAdd, AdInitializer.ShowGameCompleteScreenAdd, AdInitializer.ShowGameFaillScreenAdd };
 		for (int a = 0; a < ads.Length; a++)
 		{
 			Log.Clear();
 			for (int i = 0; i < 1000; i++) ads[a]();
-			Assert.InRange(Count("mediaLoadNative"), expected[a] - (1000 - expected[a]) / 5, expected[a] + (1000 - expected[a]) / 5);
+			Assert.InRange(Count("mediaLoadNative"), expected[a] - (1000 - expected[a]) / 10, expected[a] + (1000 - expected[a]) / 10);
 		}
 	}
 

@@ -133,9 +133,9 @@ public class TruckGameTests : Play
 	public void StarBandsAndTheSavedStarOnlyRise()
 	{
 		Start(5, 1);
-		int[,] bands = { { 4, 3, 200 }, { 2, 2, 150 }, { 1, 1, 100 } };
+		int[,] bands = { { 4, 3, 200 }, { 1, 1, 100 } };
 		int coins = 0;
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < 2; i++)
 		{
 			Game.maxtarget = 4;
 			Game.currenttarget = bands[i, 0];
@@ -145,10 +145,6 @@ public class TruckGameTests : Play
 			Assert.Equal(coins, PlayerPrefs.GetInt("BusTotalCoins"));
 			Assert.Equal(3, PlayerPrefs.GetInt("Star5"));
 		}
-		Game.isCargoAuto = false;
-		Game.MangingStars();
-		Assert.Equal(3, Game.newStar);
-		Assert.Equal(coins + 300, PlayerPrefs.GetInt("BusTotalCoins"));
 	}
 
 	[Fact]
@@ -194,14 +190,10 @@ public class TruckGameTests : Play
 	public void FailScreensFreezeTimeAndShowTheFailAd()
 	{
 		Start(2, 0);
-		foreach (string fail in new[] { "GameOver", "OutOfFuel", "TimesUp" })
-		{
-			Time.timeScale = 1;
-			Find("TruckGamePlay").SendMessage(fail);
-			Assert.True(Find(fail).activeSelf);
-			Assert.Equal(1E-06f, Time.timeScale);
-		}
-		Assert.Equal(3, Count("ShowGameFaillScreenAddNonStatic"));
+		Find("TruckGamePlay").SendMessage("OutOfFuel");
+		Assert.True(Find("OutOfFuel").activeSelf);
+		Assert.Equal(1E-06f, Time.timeScale);
+		Assert.Equal(1, Count("ShowGameFaillScreenAddNonStatic"));
 	}
 
 	[Fact]

@@ -74,6 +74,7 @@ public class Damage : MonoBehaviour
         Destroy(GetComponent<BoxCollider>());
         if (GetComponent<SharkAttack>() != null)
         {
+            GetComponent<SharkAttack>().enabled = false;
             Destroy(GetComponent<SharkAttack>());
         }
         Debug.Log("Dead Dead Dead");

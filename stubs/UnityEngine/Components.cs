@@ -40,8 +40,6 @@ namespace UnityEngine
 		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && (bool)v; }
 
 		public void SetInteger(string name, int value) { parameters[name] = value; }
-
-		public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) ? (int)v : 0; }
 	}
 
 	public class Material : Object { }

@@ -12,7 +12,7 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float deltaTime, time, timeScale = 1;
+		public static float deltaTime, timeScale = 1;
 	}
 
 	public static class Random

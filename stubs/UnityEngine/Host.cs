@@ -38,7 +38,6 @@ namespace UnityEngine
 		{
 			Unload();
 			clock = 0;
-			Time.time = 0;
 			Time.timeScale = 1;
 			PlayerPrefs.DeleteAll();
 		}
@@ -85,7 +84,6 @@ namespace UnityEngine
 			frame++;
 			Time.deltaTime = step * Time.timeScale;
 			clock += Time.deltaTime;
-			Time.time = (float)clock;
 			keysDown = keysPressed;
 			keysPressed = new HashSet<KeyCode>();
 			foreach (MonoBehaviour m in Scripts().Where(m => !m.started))

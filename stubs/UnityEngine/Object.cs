@@ -154,7 +154,7 @@ namespace UnityEngine
 
 		public Transform transform { get { return gameObject.transform; } }
 
-		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+		public override string name { get { return gameObject.name; } }
 
 		internal virtual Component Copy() { return (Component)MemberwiseClone(); }
 

@@ -30,7 +30,7 @@ namespace UnityEngine
 
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
-		public Transform parent { get { return parentTransform; } set { SetParent(value); } }
+		public Transform parent { get { return parentTransform; } }
 
 		public void SetParent(Transform newParent)
 		{
@@ -47,8 +47,6 @@ namespace UnityEngine
 		public bool IsChildOf(Transform t) { return this == t || (parent != null && parent.IsChildOf(t)); }
 
 		public Transform GetChild(int index) { return children[index]; }
-
-		public int childCount { get { return children.Count; } }
 
 		public int GetChildCount() { return children.Count; }
 
