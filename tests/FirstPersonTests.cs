@@ -83,7 +83,7 @@ public class FirstPersonTests : Play
 		Assert.True(Find("DelayedBarBack").activeSelf);
 		Host.Run(2.95f);
 		Assert.True(Input.usePress && Input.useHold);
-		Assert.InRange(Find("DelayedBar").transform.localScale.x, 0.1f, 0.9f);
+		Assert.InRange(Find("DelayedBar").transform.localScale.x, 0.9f, 1f);
 		Host.Run(0.1f);
 		Assert.False(Input.usePress || Input.useHold);
 		Assert.Null(Find("DelayedBarBack"));
@@ -123,14 +123,24 @@ public class FirstPersonTests : Play
 		Assert.True(Player.WeaponBehaviorComponent.haveWeapon);
 		Assert.Equal(30, Player.WeaponBehaviorComponent.ammo);
 
-		Send("Controls", "ShowLevelFail");
-		Send("Controls", "ShowLevelFail");
-		Assert.True(Controls.GFScreen.activeSelf);
-		Assert.Equal(1, Count("AdInitializer ShowGameFaillScreenAdd"));
-		Assert.Equal(0f, Time.timeScale);
-		Send("Controls", "ShowLevelComplete");
-		Assert.True(Controls.GCScreen.activeSelf);
-		Assert.Equal(1, Count("AdInitializer ShowGameCompleteScreenAdd"));
+		// Off Android, or in a build without the bridge class, the bridge call throws.
+		Application.LogCallback noBridge = (text, trace, type) => { if (text.Contains("mediaLoadNative")) throw new System.Exception("no bridge"); };
+		Application.logMessageReceived += noBridge;
+		try
+		{
+			Send("Controls", "ShowLevelFail");
+			Send("Controls", "ShowLevelFail");
+			Assert.True(Controls.GFScreen.activeSelf);
+			Assert.Equal(1, Count("AdInitializer ShowGameFaillScreenAdd"));
+			Assert.Equal(0f, Time.timeScale);
+			Send("Controls", "ShowLevelComplete");
+			Assert.True(Controls.GCScreen.activeSelf);
+			Assert.Equal(1, Count("AdInitializer ShowGameCompleteScreenAdd"));
+		}
+		finally
+		{
+			Application.logMessageReceived -= noBridge;
+		}
 	}
 
 	[Fact]
@@ -194,6 +204,7 @@ public class FirstPersonTests : Play
 	{
 		Level();
 		GameplayController controller = Find<GameplayController>("GameplayController");
+		Send("SecurityCam", "OnTriggerEnter", Find<Collider>("Player"));
 		Send("Controls", "ShootPressDown");
 		Frames(1);
 		Assert.True(controller.AlarmOn && Find<SecurityCamDetector>("SecurityCam").AlarmOn);
@@ -213,8 +224,11 @@ public class FirstPersonTests : Play
 	public void NoAlarmForSilentShotsOrOutOfSight()
 	{
 		Level();
-		Player.WeaponBehaviorComponent.silentShots = true;
 		Send("Controls", "ShootPressDown");
+		Frames(2);
+		Assert.False(Find<GameplayController>("GameplayController").AlarmOn);
+		Player.WeaponBehaviorComponent.silentShots = true;
+		Send("SecurityCam", "OnTriggerEnter", Find<Collider>("Player"));
 		Frames(2);
 		Assert.False(Find<GameplayController>("GameplayController").AlarmOn);
 		Player.WeaponBehaviorComponent.silentShots = false;
@@ -224,17 +238,19 @@ public class FirstPersonTests : Play
 	}
 
 	[Fact]
-	public void DamageKillsBelowZeroAndSpawnsOnDeath()
+	public void DamageKillsAtZeroAndSpawnsOnDeath()
 	{
 		Load("Gameplay Raft");
 		Damage damage = Find<Damage>("Shark");
 		Transform bar = damage.lifeBar.transform;
-		for (int i = 0; i < 4; i++) damage.ApplyDamage(25);
-		Assert.Equal(0f, damage.hitPoints);
-		Assert.Equal(1.5f, bar.localScale.x, 3);
-		Assert.False(damage.damaged);
-		damage.ApplyDamage(25);
+		damage.ApplyDamage(40);
+		damage.ApplyDamage(40);
+		Assert.Equal(1.2f, bar.localScale.x, 3);
+		damage.ApplyDamage(10);
 		Assert.Equal(1.55f, bar.localScale.x);
+		Assert.False(damage.damaged);
+		damage.ApplyDamage(10);
+		Assert.Equal(0f, damage.hitPoints);
 		Vector3 deadAt = Find("Shark").transform.position;
 		Frames(60);
 		Assert.True(Find<NavMeshAgent>("Shark").isStopped);
@@ -243,7 +259,7 @@ public class FirstPersonTests : Play
 		Assert.Null(Find<BoxCollider>("Shark"));
 		Assert.True(Find<Animator>("Shark").GetBool("isDead"));
 		damage.ApplyDamage(25);
-		Assert.Equal(-25f, damage.hitPoints);
+		Assert.Equal(0f, damage.hitPoints);
 		Host.Run(5f);
 		Assert.Null(Find("Shark"));
 
@@ -321,8 +337,14 @@ public class FirstPersonTests : Play
 	[Fact]
 	public void SmoothFollowTargetsThePlayerOrThePivotByLevel()
 	{
-		Level(1);
+		PlayerPrefs.SetInt("SelectedLevel", 1);
+		Host.LoadScene("Gameplay Raft");
+		Find("Player").tag = "Untagged";
+		Host.Run(12.1f);
 		Transform camera = Find("MainCamera").transform;
+		Assert.Equal(10f, camera.position.y);
+		Find("Player").tag = "Player";
+		Host.Run(3f);
 		Assert.Equal(-10f, camera.position.z, 1);
 		Assert.Equal(5f, camera.position.y, 1);
 		Level(2);

@@ -254,8 +254,12 @@ public class AdInitializer : MonoBehaviour
 
 // 显示原生广告的弹窗 闯关成功
 		Debug.Log ("dev 4.\t游戏结算页面必弹原生广告 == 闯关成功");
-		AndroidJavaClass jc = new AndroidJavaClass ("org.roid.sharp.ILBridge");
-		jc.CallStatic ("mediaLoadNative");
+		try {
+			AndroidJavaClass jc = new AndroidJavaClass ("org.roid.sharp.ILBridge");
+			jc.CallStatic ("mediaLoadNative");
+		} catch (Exception e) {
+			Debug.LogError ("[@!] ad stub not added");
+		}
 
 	}
 
@@ -265,8 +269,12 @@ public class AdInitializer : MonoBehaviour
 
 // 显示原生广告的弹窗 闯关失败
 		Debug.Log ("dev == 4.\t游戏结算页面必弹原生广告 闯关失败");
-		AndroidJavaClass jc = new AndroidJavaClass ("org.roid.sharp.ILBridge");
-		jc.CallStatic ("mediaLoadNative");
+		try {
+			AndroidJavaClass jc = new AndroidJavaClass ("org.roid.sharp.ILBridge");
+			jc.CallStatic ("mediaLoadNative");
+		} catch (Exception e) {
+			Debug.LogError ("[@!] ad stub not added");
+		}
 	}
 
 	public static void ShowBackToMainMenuScreenAdd ()

@@ -47,7 +47,7 @@ public class AdvertisementEvent
 			RandomRangeStart = Advertisements [iCount].RandomRangeEnd;
 		}
 
-		MaximumPercentage = Advertisements [Advertisements.Length - 1].RandomRangeEnd;
+		MaximumPercentage = RandomRangeStart;
 	}
 
 	public AdvertisementType GetRandomAdTypeShownThisTime ()

@@ -38,6 +38,7 @@ public class CapturedCivillianHandler : MonoBehaviour
 		Debug.Log ("Captured");
 		AmICaptured = true;
 		Animat.SetBool ("Afraid", true);
+		CancelInvoke ("RandomAfraidPoseChange");
 		RandomAfraidPoseChange ();
 	}
 	void TestAmICaptured ()

@@ -59,8 +59,8 @@ public class Damage : MonoBehaviour
             {
                 lifeBar.transform.localScale = new Vector3(lifeBar.transform.localScale.x + hitrate, lifeBar.transform.localScale.y, lifeBar.transform.localScale.z);
             }
-            // Death needs hit points strictly below zero; exactly zero keeps it alive.
-            if (hitPoints < 0)
+            // Death comes once hit points reach zero.
+            if (hitPoints <= 0)
             {
                 damaged = true;
                 DeadDamaged();

@@ -145,8 +145,8 @@ public class InputCanvasUIController : MonoBehaviour
         // The bar is reset to zero width so a fill left over from an earlier press does not carry
         // into this one.
         DelayedBar.transform.localScale = new Vector3(0f, 1f, 1f);
-        // The fill time here is fixed at 6 seconds and is separate from DelayedUseTime.
-        iTween.ScaleTo(DelayedBar, iTween.Hash("x", 1.0, "time", 6f, "easeType", iTween.EaseType.easeInOutCirc));
+        // The bar fills over DelayedUseTime, so it is full when the action completes.
+        iTween.ScaleTo(DelayedBar, iTween.Hash("x", 1.0, "time", DelayedUseTime, "easeType", iTween.EaseType.easeInOutCirc));
     }
 
 

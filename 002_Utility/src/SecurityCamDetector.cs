@@ -9,10 +9,7 @@ public class SecurityCamDetector : MonoBehaviour
 
 public FPSPlayer PLayer;
 public bool AlarmOn ;
-/// <summary>
-/// Starts true, so a loud shot before any trigger event already raises the alarm.
-/// </summary>
-public bool PlayerInSight=true;
+public bool PlayerInSight;
 public GameplayController Controller;
 // Use this for initialization
 private void Start ()

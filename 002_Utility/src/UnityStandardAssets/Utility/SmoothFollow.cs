@@ -27,12 +27,12 @@ namespace UnityStandardAssets.Utility
 			// If both flags are set, the third-person pivot wins because it is assigned last.
 			if(gpc.SelectedLevel.FirstPersonFlag)
 			{
-				target = GameObject.FindGameObjectWithTag("Player").gameObject.transform;
+				target = GameObject.FindGameObjectWithTag("Player")?.gameObject.transform;
 
 			}
 			if(gpc.SelectedLevel.ThirdPersonFlag)
 			{
-				target = GameObject.FindGameObjectWithTag("TPCameraPivot").gameObject.transform;
+				target = GameObject.FindGameObjectWithTag("TPCameraPivot")?.gameObject.transform;
 			}
 				
 		}
@@ -46,9 +46,9 @@ namespace UnityStandardAssets.Utility
 
 				// Retries the tagged lookup each frame and skips moving until a target exists.
 				if(gpc.SelectedLevel.FirstPersonFlag)
-					target = GameObject.FindGameObjectWithTag("Player").gameObject.transform;
+					target = GameObject.FindGameObjectWithTag("Player")?.gameObject.transform;
 				if(gpc.SelectedLevel.ThirdPersonFlag)
-					target = GameObject.FindGameObjectWithTag("TPCameraPivot").gameObject.transform;
+					target = GameObject.FindGameObjectWithTag("TPCameraPivot")?.gameObject.transform;
 				return; 
 			}
             // Calculate the current rotation angles
