@@ -43,24 +43,21 @@ public class SmoothFollow : MonoBehaviour
 		{
 			return;
 		}
-		float y = target.eulerAngles.y;
-		float num = target.position.y + height;
-		float y2 = transform.eulerAngles.y;
-		float num2 = transform.position.y;
+		float wantedRotationAngle = target.eulerAngles.y;
+		float wantedHeight = target.position.y + height;
+		float currentRotationAngle = transform.eulerAngles.y;
+		float currentHeight = transform.position.y;
 		// The damped yaw and height close a fraction of the gap each frame, rate times deltaTime.
 		// For example, 3 × 0.02 closes 6% per frame.
-		y2 = Mathf.LerpAngle(y2, y, rotationDamping * Time.deltaTime);
-		num2 = Mathf.Lerp(num2, num, heightDamping * Time.deltaTime);
-		Quaternion quaternion = Quaternion.Euler(0f, y2, 0f);
+		currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
+		currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
+		Quaternion currentRotation = Quaternion.Euler(0f, currentRotationAngle, 0f);
 		transform.position = target.position;
-		transform.position -= quaternion * Vector3.forward * distance;
-		float y3 = num2;
+		transform.position -= currentRotation * Vector3.forward * distance;
 		Vector3 position = transform.position;
-		float num4;
 		// Only Y is replaced with the damped height. X and Z stay at the offset just computed.
-		position.y = (num4 = y3);
-		Vector3 vector;
-		transform.position = (vector = position);
+		position.y = currentHeight;
+		transform.position = position;
 		transform.LookAt(target);
 	}
 }

@@ -28,7 +28,7 @@ public class TargetTimer : MonoBehaviour
 		if (RemainingTime <= 0f)
 		{
 			isRunning = false;
-			((TruckGamePlay)UnityEngine.Object.FindObjectOfType(typeof(TruckGamePlay))).TimesUp();
+			FindObjectOfType<TruckGamePlay>().TimesUp();
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -157,7 +156,7 @@ public class TruckGamePlay : MonoBehaviour
 		{
 			targetController.SetActive(false);
 		}
-		if ((bool)fLevelTCollider)
+		if (fLevelTCollider)
 		{
 			fLevelTCollider.SetActive(false);
 			// The fLevelTCollider object is shown only on level 0.
@@ -193,10 +192,10 @@ public class TruckGamePlay : MonoBehaviour
 			Invoke("inithelp", 10f);
 		}
 		InitCameraSel();
-		GameObject[] array = UnityEngine.Object.FindObjectsOfType(typeof(GameObject)) as GameObject[];
-		for (int i = 0; i < array.Length; i++)
+		GameObject[] allObjects = FindObjectsOfType<GameObject>();
+		for (int i = 0; i < allObjects.Length; i++)
 		{
-			Debug.Log("[TruckGamePlay  - start] ,name = " + array[i].gameObject.name + "   ,type= " + array[i].gameObject.GetType());
+			Debug.Log("[TruckGamePlay  - start] ,name = " + allObjects[i].name + "   ,type= " + allObjects[i].GetType());
 		}
 	}
 
@@ -229,18 +228,18 @@ public class TruckGamePlay : MonoBehaviour
 	{
 		for (int i = 0; i < RickShaws.Length; i++)
 		{
-			int num = PlayerPrefs.GetInt("SelectedBus");
-			Debug.Log(RuntimeServices.op_Addition("selected bus from share prefrences", PlayerPrefs.GetInt("SelectedBus")));
-			if (i == num)
+			int selectedBus = PlayerPrefs.GetInt("SelectedBus");
+			Debug.Log("selected bus from share prefrences" + PlayerPrefs.GetInt("SelectedBus"));
+			if (i == selectedBus)
 			{
-				Debug.Log(RuntimeServices.op_Addition("st is", num));
+				Debug.Log("st is" + selectedBus);
 				RickShaws[i].SetActive(true);
 				SelectedRickShaw = RickShaws[i];
 				// The upper bound is exclusive, so indices run 0 to 9. FreePositions therefore
 				// needs at least 10 entries.
-				int num2 = UnityEngine.Random.Range(0, 10);
-				SelectedRickShaw.transform.position = FreePositions[num2].transform.position;
-				SelectedRickShaw.transform.rotation = FreePositions[num2].transform.rotation;
+				int positionIndex = UnityEngine.Random.Range(0, 10);
+				SelectedRickShaw.transform.position = FreePositions[positionIndex].transform.position;
+				SelectedRickShaw.transform.rotation = FreePositions[positionIndex].transform.rotation;
 			}
 			else
 			{
@@ -307,36 +306,36 @@ public class TruckGamePlay : MonoBehaviour
 	/// </summary>
 	public virtual void initRickShawAssets()
 	{
-		GameObject gameObject = SelectedRickShaw.transform.GetChild(0).gameObject;
-		for (int i = 0; i < gameObject.transform.GetChildCount(); i++)
+		GameObject assetsHolder = SelectedRickShaw.transform.GetChild(0).gameObject;
+		for (int i = 0; i < assetsHolder.transform.GetChildCount(); i++)
 		{
 			if (i == SelectedLevelInfo.selectedAssetsIndex)
 			{
-				gameObject.transform.GetChild(i).gameObject.SetActive(true);
-				SelectedAssets = gameObject.transform.GetChild(i).gameObject;
+				assetsHolder.transform.GetChild(i).gameObject.SetActive(true);
+				SelectedAssets = assetsHolder.transform.GetChild(i).gameObject;
 				assetsIcon[i].SetActive(true);
 			}
 			else
 			{
-				gameObject.transform.GetChild(i).gameObject.SetActive(false);
+				assetsHolder.transform.GetChild(i).gameObject.SetActive(false);
 				assetsIcon[i].SetActive(false);
 			}
 		}
-		if ((bool)SelectedAssets)
+		if (SelectedAssets)
 		{
 			// Each child of the chosen asset counts as one target. The counter starts full and
 			// counts down.
 			maxtarget = SelectedAssets.transform.GetChildCount();
 			currenttarget = maxtarget;
-			TargetText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(currenttarget.ToString(), " / "), maxtarget.ToString());
+			TargetText.text = currenttarget.ToString() + " / " + maxtarget.ToString();
 		}
 		if (!isCargoAuto)
 		{
 			targetController.SetActive(false);
 		}
 		// Child 2 is always re-enabled, even when the loop has just hidden it.
-		gameObject.transform.GetChild(2).gameObject.SetActive(true);
-		Debug.Log(RuntimeServices.op_Addition("child", gameObject.transform.GetChild(2)));
+		assetsHolder.transform.GetChild(2).gameObject.SetActive(true);
+		Debug.Log("child" + assetsHolder.transform.GetChild(2));
 	}
 
 	/// <summary>
@@ -347,11 +346,11 @@ public class TruckGamePlay : MonoBehaviour
 		currenttarget--;
 		if (currenttarget > 0)
 		{
-			TargetText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(currenttarget.ToString(), " / "), maxtarget.ToString());
+			TargetText.text = currenttarget.ToString() + " / " + maxtarget.ToString();
 		}
 		else
 		{
-			TargetText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(currenttarget.ToString(), " / "), maxtarget.ToString());
+			TargetText.text = currenttarget.ToString() + " / " + maxtarget.ToString();
 			GameOver();
 		}
 	}
@@ -368,9 +367,9 @@ public class TruckGamePlay : MonoBehaviour
 	{
 		for (int i = 0; i < RickShaws.Length; i++)
 		{
-			int num = PlayerPrefs.GetInt("SelectedBus");
-			Debug.Log(RuntimeServices.op_Addition("Rickshaw selected from share pref", PlayerPrefs.GetInt("SelectedBus")));
-			if (i == num)
+			int selectedBus = PlayerPrefs.GetInt("SelectedBus");
+			Debug.Log("Rickshaw selected from share pref" + PlayerPrefs.GetInt("SelectedBus"));
+			if (i == selectedBus)
 			{
 				if (i == 0)
 				{
@@ -442,7 +441,7 @@ public class TruckGamePlay : MonoBehaviour
 		{
 			return;
 		}
-		Debug.Log(RuntimeServices.op_Addition("level number is going to set is ", LevelNo));
+		Debug.Log("level number is going to set is " + LevelNo);
 		// This throws if LevelNo is not a valid index into Levels.
 		SelectedLevelInfo = Levels[LevelNo];
 		ObjectiveText.text = SelectedLevelInfo.LevelHelpText;
@@ -481,7 +480,7 @@ public class TruckGamePlay : MonoBehaviour
 
 	public virtual void initPlayerPosition(GameObject player)
 	{
-		if (SelectedLevelInfo != null && (bool)player)
+		if (SelectedLevelInfo != null && player)
 		{
 		}
 	}
@@ -504,28 +503,26 @@ public class TruckGamePlay : MonoBehaviour
 	/// </summary>
 	public virtual void MangingStars()
 	{
-		string key = RuntimeServices.op_Addition("Star", LevelNo);
-		float num = currenttarget;
-		float num2 = maxtarget;
-		float num3 = num / num2 * 100f;
-		Debug.Log(RuntimeServices.op_Addition("percent", num3));
-		int @int = PlayerPrefs.GetInt(key);
+		string key = "Star" + LevelNo;
+		float percent = (float)currenttarget / maxtarget * 100f;
+		Debug.Log("percent" + percent);
+		int savedStar = PlayerPrefs.GetInt(key);
 		if (!isCargoAuto)
 		{
 			newStar = 3;
 			earnedCoinCount = 300;
 		}
-		else if (num3 == 100f)
+		else if (percent == 100f)
 		{
 			newStar = 3;
 			earnedCoinCount = 200;
 		}
-		else if (!(num3 < 50f) && !(num3 >= 100f))
+		else if (!(percent < 50f) && !(percent >= 100f))
 		{
 			newStar = 2;
 			earnedCoinCount = 150;
 		}
-		else if (!(num3 <= 0f) && !(num3 >= 50f))
+		else if (!(percent <= 0f) && !(percent >= 50f))
 		{
 			newStar = 1;
 			earnedCoinCount = 100;
@@ -533,7 +530,7 @@ public class TruckGamePlay : MonoBehaviour
 		EarnedCoinText.text = earnedCoinCount.ToString();
 		// Coins are always added, but the saved star count only ever goes up.
 		PlayerPrefs.SetInt("BusTotalCoins", earnedCoinCount + PlayerPrefs.GetInt("BusTotalCoins"));
-		if (@int < newStar)
+		if (savedStar < newStar)
 		{
 			PlayerPrefs.SetInt(key, newStar);
 		}
@@ -548,27 +545,26 @@ public class TruckGamePlay : MonoBehaviour
 	{
 		GameObject.Find("AdInitializer").SendMessage("ShowGameCompleteScreenAddNonStatic");
 		lockFrom = PlayerPrefs.GetInt("lockFrom");
-		int num = LevelNo;
-		Debug.Log(RuntimeServices.op_Addition("LevelNo ", num));
+		Debug.Log("LevelNo " + LevelNo);
 		// Unlocks the next level only when this level was the newest one unlocked. The unlock is
 		// capped at 9.
-		if (lockFrom <= num && num < 9)
+		if (lockFrom <= LevelNo && LevelNo < 9)
 		{
 			lockFrom++;
 			PlayerPrefs.SetInt("lockFrom", lockFrom);
 			Debug.Log("lockFrom ++");
 		}
-		int num2 = PlayerPrefs.GetInt("Coins");
+		int coins = PlayerPrefs.GetInt("Coins");
 		// 300 coins go into "Coins" on every completion, apart from the star reward in
 		// "BusTotalCoins".
-		num2 += 300;
-		PlayerPrefs.SetInt("Coins", num2);
-		Debug.Log(RuntimeServices.op_Addition("lockFrom ", PlayerPrefs.GetInt("lockFrom")));
-		Debug.Log(RuntimeServices.op_Addition("playercoins are", num2));
+		coins += 300;
+		PlayerPrefs.SetInt("Coins", coins);
+		Debug.Log("lockFrom " + PlayerPrefs.GetInt("lockFrom"));
+		Debug.Log("playercoins are" + coins);
 		if (LevelNo == 0)
 		{
 			Debug.Log("Going to show new lemo");
-			PlayerPrefs.SetInt(RuntimeServices.op_Addition("Limo", 1), 1);
+			PlayerPrefs.SetInt("Limo" + 1, 1);
 			GotNewLimoScreen.SetActive(true);
 		}
 		else
@@ -649,7 +645,7 @@ public class TruckGamePlay : MonoBehaviour
 		Time.timeScale = 1f;
 		// Clamped to 9, the same upper bound used for unlocking.
 		LevelNo++;
-		Debug.Log(RuntimeServices.op_Addition("Level number is ", LevelNo));
+		Debug.Log("Level number is " + LevelNo);
 		if (LevelNo > 9)
 		{
 			LevelNo = 9;
@@ -670,13 +666,12 @@ public class TruckGamePlay : MonoBehaviour
 
 	public virtual void ShowLights()
 	{
-		bool flag = true;
 		Debug.Log("in showLights");
-		if (SirenFlage == flag)
+		if (SirenFlage)
 		{
 			// This requires the vehicle to have at least 13 children, even though only child 11 is
 			// toggled.
-			Debug.Log(RuntimeServices.op_Addition("child", SelectedRickShaw.transform.GetChild(12).gameObject));
+			Debug.Log("child" + SelectedRickShaw.transform.GetChild(12).gameObject);
 			if (PlayerPrefs.GetInt("SelectedBus") == 0)
 			{
 				SelectedRickShaw.transform.GetChild(11).transform.GetChild(3).gameObject.SetActive(true);

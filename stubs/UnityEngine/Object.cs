@@ -106,8 +106,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 
-		public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
-
 		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
 		public T[] GetComponentsInChildren<T>()
