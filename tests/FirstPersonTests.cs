@@ -1,4 +1,4 @@
-// The first-person scene "Gameplay Raft" (002_Utility): jobs 20 to 31 and the rules they rest on.
+// The first-person scene "Gameplay Raft" (002_Utility): what a player does in it and the rules that rests on.
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// The menus and ads (002_Utility): jobs 12 to 19 and the rules they rest on.
+// The menus and ads (002_Utility): what a player does in them and the rules that rests on.
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;

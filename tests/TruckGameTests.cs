@@ -1,4 +1,4 @@
-// The truck game (001_part) in scene "GamePlay Waypoint": jobs 1 to 11 and the rules they rest on.
+// The truck game (001_part) in scene "GamePlay Waypoint": what a player does in it and the rules that rests on.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

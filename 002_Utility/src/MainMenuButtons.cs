@@ -19,7 +19,7 @@ public class MainMenuButtons : MonoBehaviour
 		CloseRateUs();
 		
 		
-		bool DisplayWelcomeYoutube=false;
+		bool DisplayRateUs=false;
 		
 		// MainMenuDisplayCount is static, so it counts visits for the whole run. The dialogue
 		// shows when the count is 1, 3, 6, 9 and so on, never on the first visit.
@@ -28,10 +28,10 @@ public class MainMenuButtons : MonoBehaviour
 		
 			if(DortaLia.MainMenuDisplayCount==1)
 			{
-				DisplayWelcomeYoutube=true;
+				DisplayRateUs=true;
 			}else if(DortaLia.MainMenuDisplayCount % 3 == 0)
 			{
-				DisplayWelcomeYoutube=true;
+				DisplayRateUs=true;
 			}
 		
 			
@@ -39,7 +39,7 @@ public class MainMenuButtons : MonoBehaviour
 		}
 		
 		
-		if(DisplayWelcomeYoutube&&RateusDialogue!=null)
+		if(DisplayRateUs&&RateusDialogue!=null)
 		{
 			
 			

@@ -95,13 +95,12 @@ public class SelectionSceneButtons : MonoBehaviour
 	    // A fresh install stores 0, so level 1 is unlocked and saved.
 	    if(this.UnlockedLevelsCount==0)
         {
-            int x = 1;
-            this.UnlockedLevelsCount = x;
-            PlayerPrefs.SetInt("UnlockedLevelsCount", x);
+            this.UnlockedLevelsCount = 1;
+            PlayerPrefs.SetInt("UnlockedLevelsCount", this.UnlockedLevelsCount);
         }
 
 
-        int aoe= 0;
+        int buttonIndex= 0;
 
         // The chosen parent needs exactly TotalLevels children, each with LevelSelectionButton.
         // More overflow the array and fewer leave nulls for the loop.
@@ -109,8 +108,8 @@ public class SelectionSceneButtons : MonoBehaviour
         foreach (Transform t in LevelButtonsParent.transform)
         {
             Debug.Log("Count " + t.gameObject.name);
-            LevelButtons[aoe] = t.gameObject;
-            aoe++;
+            LevelButtons[buttonIndex] = t.gameObject;
+            buttonIndex++;
 
         }
 
